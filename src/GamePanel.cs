@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//游戏窗口类
+public class GamePanel : FadePanle
+{
+}
