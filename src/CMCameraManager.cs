@@ -39,6 +39,7 @@ public class CMCameraManager : MonoBehaviour
             if(i == CameraNum)
             {
                 Cameras[CameraNum].gameObject.SetActive(true);
+                NowCamera = Cameras[CameraNum];
             }
             else
             {

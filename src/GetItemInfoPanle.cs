@@ -11,6 +11,6 @@ public class GetItemInfoPanle : FadePanle
     public void Close()
     {
         AlphaMode = FadeAlphaMode.Out;
-        Invoke("CloseGetItemPanle", 1.5f);
+        Invoke("ClosePanle", 1.5f);
     }
 }

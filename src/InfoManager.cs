@@ -180,16 +180,15 @@ public class InfoManager : MonoBehaviour
     /// <returns></returns>
     public string[] ReadPlotEnd(int PlotNum)
     {
-        // Reads line PlotNum, not PlotNum-1 as AddPlotEnd writes, so it returns the record of
-        // ending PlotNum+1.
+        // Reads line PlotNum-1, where AddPlotEnd writes ending PlotNum.
         if (PlotNum == 0)
         {
             return null;
         }
         string[] Str = File.ReadAllLines(InfoPath);
-        if (Str[PlotNum] != null && Str[PlotNum] != "")
+        if (Str[PlotNum - 1] != null && Str[PlotNum - 1] != "")
         {
-            return Str[PlotNum].Split(',');
+            return Str[PlotNum - 1].Split(',');
         }
         return null;
     }

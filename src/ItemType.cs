@@ -1,0 +1,12 @@
+/// <summary>
+/// 道具种类
+/// </summary>
+public enum ItemType
+{
+    None,
+    HealthAdd,
+    MindAdd,
+    Random,
+    Event,
+    Plot
+}
