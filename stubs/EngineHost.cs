@@ -466,7 +466,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && (engine || f.IsPublic))
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false) && (engine || f.IsPublic))
                     {
                         f.SetValue(to, Remap(f.GetValue(from), map));
                     }
