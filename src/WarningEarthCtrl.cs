@@ -54,9 +54,10 @@ public class WarningEarthCtrl : MonoBehaviour
         if (LifeTime>300 || ISWIN==true)
         {
             ISAlive = false;
+            // ISWIN is set before the end panel shows, since its OnEnable reads it.
+            ISWIN = true;
             EndPanle.SetActive(true);
             InfoManager.GetInfo.AddPlotEnd(10);
-            ISWIN = true;
         }
     }
     public void DEStARGET()
@@ -72,13 +73,13 @@ public class WarningEarthCtrl : MonoBehaviour
         if (Health <= 0.0f)
         {
             ISAlive = false;
-            EndPanle.SetActive(true);
             // Dying after 300 s still counts as the win ending.
             if (LifeTime>300)
             {
                 InfoManager.GetInfo.AddPlotEnd(10);
                 ISWIN = true;
             }
+            EndPanle.SetActive(true);
         }
         
        
