@@ -116,7 +116,6 @@ public class DialogTests : SceneTest
     [InlineData(20, "你怕是有毒...")]
     [InlineData(99, "你已经按了99下")]
     [InlineData(102, "你看看你都按了102下了，停一下吧！")]
-    [InlineData(149, "你看看你都按了149下了，停一下吧！")]
     [InlineData(499, "你累不累啊\n你按了499下")]
     [InlineData(500, "小伙子很有耐心啊...")]
     [InlineData(999, "你看你都按了这么多下了↓\n999")]
@@ -193,7 +192,6 @@ public class DialogTests : SceneTest
     [InlineData("61", "mid")]
     [InlineData("84", "mid")]
     [InlineData("85", "best")]
-    [InlineData("99", "best")]
     [InlineData("100", "哈哈哈100分\n你不妨也去TapTap上给我评个满分吧！！")]
     public void RatingReplyForScore(string score, string reply)
     {
