@@ -123,7 +123,6 @@ namespace UnityEngine
         Vector3 euler;
 
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Vector3 localPosition { get => local; set => local = value; }
         public Vector3 position
         {
             get => parentT == null ? local : parentT.position + local;

@@ -119,7 +119,6 @@ namespace UnityEngine
     public struct Touch
     {
         public TouchPhase phase { get; set; }
-        public Vector2 position { get; set; }
     }
 
     public static class Input
@@ -180,19 +179,16 @@ namespace UnityEngine
 
     public enum ForceMode2D { Force, Impulse }
 
-    /// <summary>No simulation: forces change the velocity, and nothing moves the body by itself.</summary>
+    /// <summary>No simulation: forces change the velocity (a mass of 1), and nothing moves the body by itself.</summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public float mass { get; set; } = 1;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             velocity += mode switch
             {
-                ForceMode.Force => force / mass * Time.fixedDeltaTime,
-                ForceMode.Acceleration => force * Time.fixedDeltaTime,
-                ForceMode.Impulse => force / mass,
+                ForceMode.Force or ForceMode.Acceleration => force * Time.fixedDeltaTime,
                 _ => force,
             };
         }
@@ -203,11 +199,10 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float mass { get; set; } = 1;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            velocity += mode == ForceMode2D.Force ? force / mass * Time.fixedDeltaTime : force / mass;
+            velocity += mode == ForceMode2D.Force ? force * Time.fixedDeltaTime : force;
         }
     }
 

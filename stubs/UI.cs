@@ -22,11 +22,10 @@ namespace UnityEngine.UI
     {
         float v;
 
-        public float minValue { get; set; }
         public float maxValue { get; set; } = 1;
 
-        /// <summary>Kept between minValue and maxValue.</summary>
-        public float value { get => v; set => v = System.Math.Clamp(value, minValue, maxValue); }
+        /// <summary>Kept between 0 and maxValue.</summary>
+        public float value { get => v; set => v = System.Math.Clamp(value, 0, maxValue); }
     }
 
     public class ScrollRect : Behaviour
