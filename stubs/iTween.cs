@@ -25,7 +25,6 @@ public class iTween : MonoBehaviour
                 {
                     target.transform.position = t.from;
                 }
-                target.components.Remove(t);
                 Destroy(t);
             }
         }
