@@ -23,9 +23,8 @@ public class CMCameraManager : MonoBehaviour
     }
     public void ChangeCamera(int CameraNum)
     {
-        // CancelInvoke with no name clears every pending Invoke on this component, including a
-        // zoom that is in progress.
-        CancelInvoke();
+        // Only the pending switch is cancelled, so a zoom in progress goes on with the new camera.
+        CancelInvoke("AutoChangeCamera");
         if(CameraNum >=8)
         {
             WarningEarthCtrl.Earth.ISBack = true;
@@ -75,7 +74,7 @@ public class CMCameraManager : MonoBehaviour
                 Cameras[i].gameObject.SetActive(false);
             }
         }
-        CancelInvoke();
+        CancelInvoke("AutoChangeCamera");
         Invoke("AutoChangeCamera", Random.Range(Random.Range(5, Random.Range(10, 15)), Random.Range(Random.Range(15, 20), 25)));
     }
     /// <summary>
@@ -110,7 +109,7 @@ public class CMCameraManager : MonoBehaviour
         if(NowCamera.m_Lens.FieldOfView < 60)
         {
             NowCamera.m_Lens.FieldOfView += NowCamera.m_Lens.FieldOfView * Time.fixedDeltaTime;
-            if(Time.timeScale <= 0.4f && Time.timeScale < 1)
+            if(Time.timeScale < 1)
             {
                 Time.timeScale += 0.1f;
                 if(Time.timeScale > 1)

@@ -79,7 +79,8 @@ public class GameEggManager : MonoBehaviour
     private void Update()
     {
         //结束窗口
-        if (video.frame >= (long)(video.frameCount - 2))
+        // frameCount stays 0 until the player has prepared the clip.
+        if (video.frameCount > 0 && video.frame >= (long)video.frameCount - 2)
         {
             gameObject.SetActive(false);
         }

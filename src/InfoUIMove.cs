@@ -62,7 +62,7 @@ public class InfoUIMove : MonoBehaviour
             {
                 // Between 0.5 and 1 the step grows with the position itself, so the scroll starts
                 // fast and slows toward the middle; below 0.5 it moves at a steady rate.
-                RoomView.verticalNormalizedPosition -= UIMoveSpeed + RoomView.verticalNormalizedPosition * 10 * Time.fixedDeltaTime;
+                RoomView.verticalNormalizedPosition -= (UIMoveSpeed + RoomView.verticalNormalizedPosition * 10) * Time.fixedDeltaTime;
             }
             else
             {

@@ -44,9 +44,9 @@ public class WarningEarthCtrl : MonoBehaviour
     {
         if (ISAlive)
         {
-            // LifeTime is Time.time rounded to 2 places, for example 12.3456 becomes 12.35. It
-            // stops updating once ISAlive is false.
-            LifeTime = (float)System.Math.Round(Time.time, 2);
+            // LifeTime is the time since this scene loaded, rounded to 2 places, for example
+            // 12.3456 becomes 12.35. It stops updating once ISAlive is false.
+            LifeTime = (float)System.Math.Round(Time.timeSinceLevelLoad, 2);
         }
         LifeTimeText.text = CHSJ + LifeTime;
         // Surviving past 300 s, or ISWIN already being set, ends the run as a win with plot end

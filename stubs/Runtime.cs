@@ -12,10 +12,11 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double now, fixedAccum;
+        internal static double now, fixedAccum, levelLoad;
         static float scale = 1;
 
         public static float time => (float)now;
+        public static float timeSinceLevelLoad => (float)(now - levelLoad);
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
@@ -32,7 +33,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            now = fixedAccum = 0;
+            now = fixedAccum = levelLoad = 0;
             scale = 1;
             deltaTime = unscaledDeltaTime = 0;
             fixedDeltaTime = 0.02f;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's scene manager (UnityEngine.SceneManagement). Scenes are engine assets and are
-// not written here: loading one records its build index as the active scene and prints it.
+// not written here: loading one records its build index as the active scene, restarts the scene's
+// clock and prints it.
 using System;
 
 namespace UnityEngine.SceneManagement
@@ -17,6 +18,7 @@ namespace UnityEngine.SceneManagement
         {
             Console.WriteLine("LoadScene " + sceneBuildIndex);
             EngineHost.ActiveScene = sceneBuildIndex;
+            Time.levelLoad = Time.now;
             return new AsyncOperation();
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's video player (UnityEngine.Video). Nothing is decoded: a clip is a blank
-// placeholder of a few frames, and a playing VideoPlayer advances one frame per frame of the player
-// loop, on unscaled time.
+// placeholder of a few frames. A playing VideoPlayer spends its first frame of the player loop
+// preparing the clip, with a frame count of 0 until then, and then advances one frame per frame of
+// the loop, on unscaled time.
 namespace UnityEngine.Video
 {
     public class VideoClip : Object
@@ -11,6 +12,7 @@ namespace UnityEngine.Video
     public class VideoPlayer : Behaviour
     {
         VideoClip source;
+        bool prepared;
 
         public VideoClip clip
         {
@@ -18,13 +20,13 @@ namespace UnityEngine.Video
             set
             {
                 source = value;
-                isPlaying = false;
+                isPlaying = prepared = false;
                 frame = 0;
             }
         }
 
         public long frame { get; private set; }
-        public ulong frameCount => source?.frameCount ?? 0;
+        public ulong frameCount => prepared ? source.frameCount : 0;
         public bool isPlaying { get; private set; }
 
         public void Play()
@@ -34,7 +36,11 @@ namespace UnityEngine.Video
 
         internal void Advance()
         {
-            if (isPlaying)
+            if (isPlaying && !prepared)
+            {
+                prepared = true;
+            }
+            else if (isPlaying)
             {
                 frame++;
                 isPlaying = frame < (long)frameCount - 1;

@@ -270,6 +270,8 @@ public class PlayTests : SceneTest
     public void SurvivingFiveMinutesWinsHiddenEnding()
     {
         Earth(out var panel);
+        Run(100);
+        SceneManager.LoadSceneAsync(7);
         Play();
         Run(300);
         Assert.False(panel.gameObject.activeSelf);
@@ -322,6 +324,7 @@ public class PlayTests : SceneTest
         Assert.True(WarningEarthCtrl.Earth.ISBack);
         m.ChangeCamera(2);
         Assert.Equal(new[] { 2 }, Active(m));
+        Assert.Same(m.Cameras[2], m.NowCamera);
         Assert.False(WarningEarthCtrl.Earth.ISBack);
         Run(4.9f);
         Assert.Equal(45, m.Cameras[2].m_Lens.FieldOfView);
@@ -339,8 +342,12 @@ public class PlayTests : SceneTest
         Frame();
         m.AutoFieldView();
         float fov = 60, scale = 1;
-        for (int i = 0; i < 150; i++)
+        for (int i = 0; i < 200; i++)
         {
+            if (i == 20)
+            {
+                m.ChangeCamera(3);
+            }
             Frame();
             fov = Math.Min(fov, m.NowCamera.m_Lens.FieldOfView);
             scale = Math.Min(scale, Time.timeScale);

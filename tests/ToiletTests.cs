@@ -70,7 +70,7 @@ public class ToiletTests : SceneTest
         rooms.EggPanel.SetActive(false);
         var view = Add<InfoUIMove>("InfoUIMove");
         view.RoomView = Child(Root, "RoomView").AddComponent<ScrollRect>();
-        view.UIMoveSpeed = 0.5f;
+        view.UIMoveSpeed = 1;
         var first = BuildRoom(Child(rooms.Content.gameObject, "Room1"), (ChoseType.Plot, "Room2"), (ChoseType.Egg, "1"));
         RegisterRoom("Room2", (ChoseType.Item, "Room3"));
         RegisterRoom("Room3", (ChoseType.Plot, "Room2"));
@@ -151,7 +151,7 @@ public class ToiletTests : SceneTest
             Assert.Equal("1", egg.video.clip.name);
             Assert.Equal(0, Time.timeScale);
             Assert.False(egg.Music.isPlaying || egg.TypeFx.isPlaying || egg.ImageVideo.activeSelf);
-            Run(0.04f);
+            Run(0.06f);
             Assert.True(egg.ImageVideo.activeSelf);
             Run(0.1f);
             Assert.True(egg.gameObject.activeSelf);
