@@ -48,7 +48,7 @@ public class Box2DCtr : MonoBehaviour
     private void FixedUpdate()
     {
         //Move
-        Controller2D.Move(MovePos.x * MoveSpeed * Time.fixedDeltaTime * MoveSpeed,false,ISJUMP);
+        Controller2D.Move(MovePos.x * MoveSpeed * Time.fixedDeltaTime,false,ISJUMP);
         // Cleared after each physics step so that one press gives one jump request.
         ISJUMP = false;
     }

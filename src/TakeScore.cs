@@ -31,12 +31,12 @@ public class TakeScore : MonoBehaviour,IPointerClickHandler
 
     public  void TestScore(string Score)
     {
-        // Empty input returns early, so MetaScore keeps its previous value.
-        if (Score==null||Score=="")
+        // Empty or non-numeric input returns early, so MetaScore keeps its previous value.
+        if (Score==null||Score==""||!int.TryParse(Score, out int Num))
             return;
-        MetaScore = int.Parse(Score);
+        MetaScore = Num;
         // Only the field text is capped at 100. MetaScore keeps the parsed number.
-        if (int.Parse(Score)>100)
+        if (Num>100)
             ScoreInputField.text = 100.ToString();
     }
     /// <summary>
@@ -106,9 +106,9 @@ public class TakeScore : MonoBehaviour,IPointerClickHandler
             ScoreInputField.text = null;
             return;
         }
-        // Scores from 61 to 84 get a random mid-range reply. Anything that reaches the lines
+        // Scores from 60 to 84 get a random mid-range reply. Anything that reaches the lines
         // below, including 85 to 99, gets a best-score reply.
-        if (MetaScore >60 && MetaScore<85 )
+        if (MetaScore >=60 && MetaScore<85 )
         {
            MetaInfo.text= ScoreText[Random.Range(0,ScoreText.Length)];
             return;

@@ -188,8 +188,7 @@ public class DialogTests : SceneTest
 
     [Theory]
     [InlineData("59", "什么？？就59分\n这么低？\n我再给你一次机会好好想想")]
-    [InlineData("60", "best")]
-    [InlineData("61", "mid")]
+    [InlineData("60", "mid")]
     [InlineData("84", "mid")]
     [InlineData("85", "best")]
     [InlineData("100", "哈哈哈100分\n你不妨也去TapTap上给我评个满分吧！！")]
