@@ -107,7 +107,7 @@ public class FadePanle : MonoBehaviour
         switch (Mode)
         {
             case FadeAlphaMode.Out:
-                canvasGroup.alpha -= 1*speed * Time.unscaledDeltaTime;
+                canvasGroup.alpha -= speed * Time.unscaledDeltaTime;
                 // The panel deactivates itself once fully transparent; OnEnable resets the mode to
                 // In for the next opening.
                 if (canvasGroup.alpha <= 0)
@@ -119,7 +119,7 @@ public class FadePanle : MonoBehaviour
                 // Alpha is clamped to 1 by CanvasGroup, so the check only stops needless writes.
                 if (canvasGroup.alpha < 1)
                 {
-                    canvasGroup.alpha += (1 * speed) * Time.unscaledDeltaTime;
+                    canvasGroup.alpha += speed * Time.unscaledDeltaTime;
                 }
                 break;
         }

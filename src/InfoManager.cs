@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -38,8 +37,8 @@ public class InfoManager : MonoBehaviour
         GetInfo = this;
         // Info.txt keeps endings, one line per ending slot; ToiletInfo.txt only marks by its
         // existence that the real mode is unlocked.
-        InfoPath = string.Format(Application.persistentDataPath + "/Info.txt");
-        ToiletInfoPath = string.Format(Application.persistentDataPath + "/ToiletInfo.txt");
+        InfoPath = Application.persistentDataPath + "/Info.txt";
+        ToiletInfoPath = Application.persistentDataPath + "/ToiletInfo.txt";
         Debug.Log(InfoPath);
 
         // A missing file means a first launch: the file is padded to EndPlotNum empty lines and
@@ -72,7 +71,7 @@ public class InfoManager : MonoBehaviour
     /// </summary>
     public void CreateReallToilet()
     {
-        ToiletInfoPath = string.Format(Application.persistentDataPath + "/ToiletInfo.txt");
+        ToiletInfoPath = Application.persistentDataPath + "/ToiletInfo.txt";
         Debug.Log(ToiletInfoPath);
 
         if (File.Exists(ToiletInfoPath) == false)

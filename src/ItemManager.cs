@@ -256,14 +256,10 @@ public class ItemManager : MonoBehaviour
     /// <param name="ONOFF">开关开关</param>
     public void OnOFFItemView(bool ONOFF)
     {
-        bool ON = true;
         ItemPanle ItemPanle = ItemView.GetComponent<ItemPanle>();
         if (ONOFF)
         {
-            if (ONOFF == ON)
-            {
-                ItemPanle.Open();
-            }
+            ItemPanle.Open();
         }
         else
         {
