@@ -41,14 +41,14 @@ public class GameEggManager : MonoBehaviour
         video.clip = NowVideo;
         video.Play();
 
-        StartCoroutine(WaitVideoLoud());
+        StartCoroutine(WaitVideoLoad());
     }
 
 
     /// <summary>
     /// Keeps the video image hidden until the first frame is decoded, so no blank texture shows.
     /// </summary>
-    IEnumerator WaitVideoLoud()
+    IEnumerator WaitVideoLoad()
     {
         while (video.frame == 0)
         {

@@ -76,12 +76,12 @@ public class ItemManager : MonoBehaviour
     }
     
     //根据道具列表对象生成各个道具
-    public void InitItemList(List<Item> LoudData)
+    public void InitItemList(List<Item> LoadData)
     {
-        foreach (Item LoudInfo in LoudData)
+        foreach (Item LoadInfo in LoadData)
         {
             //调用读取道具方法，传入道具列表中的每个道具
-            InitItemInfo(LoudInfo);
+            InitItemInfo(LoadInfo);
         }
         // The loaded Items are only templates for copying; they and their text objects are
         // destroyed once copied.

@@ -36,9 +36,9 @@ public class WallMeta : MonoBehaviour
         SceneManager.LoadSceneAsync(3);
     }
 
-    void ChangeMetaText(string TexTinfo)
+    void ChangeMetaText(string TextInfo)
     {
-        Meta1Manager.Get1Manager.MetaText.text = TexTinfo;
+        Meta1Manager.Get1Manager.MetaText.text = TextInfo;
     }
     private void OnCollisionEnter2D(Collision2D collision)
     {

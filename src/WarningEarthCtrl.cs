@@ -16,8 +16,8 @@ public class WarningEarthCtrl : MonoBehaviour
     private float Health;
 
 
-    //存活时间  -缩			
-    private const string CHSJ = "存活时间:";
+    //存活时间文本前缀
+    private const string LifeTimePrefix = "存活时间:";
     public Text LifeTimeText;
 
     //结束界面
@@ -48,7 +48,7 @@ public class WarningEarthCtrl : MonoBehaviour
             // 12.3456 becomes 12.35. It stops updating once ISAlive is false.
             LifeTime = (float)System.Math.Round(Time.timeSinceLevelLoad, 2);
         }
-        LifeTimeText.text = CHSJ + LifeTime;
+        LifeTimeText.text = LifeTimePrefix + LifeTime;
         // Surviving past 300 s, or ISWIN already being set, ends the run as a win with plot end
         // 10.
         if (LifeTime>300 || ISWIN==true)
