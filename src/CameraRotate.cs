@@ -46,7 +46,7 @@ public class CameraRotate : MonoBehaviour
                 // 22.
                 if (transform.eulerAngles.x < 288 && transform.eulerAngles.x > 90)
                 {
-                    transform.eulerAngles = new Vector3(transform.eulerAngles.x + (288 - transform.eulerAngles.x), transform.eulerAngles.y, 0);
+                    transform.eulerAngles = new Vector3(288, transform.eulerAngles.y, 0);
                 }
                 else if (transform.eulerAngles.x >= 70 && transform.eulerAngles.x < 288)
                 {
@@ -66,7 +66,7 @@ public class CameraRotate : MonoBehaviour
             var rotation = new Vector3(y * Time.deltaTime * rotateSpeed, -x * Time.deltaTime * rotateSpeed, 0);
             if (transform.eulerAngles.x < 288 && transform.eulerAngles.x > 90)
             {
-                transform.eulerAngles = new Vector3(transform.eulerAngles.x + (288 - transform.eulerAngles.x), transform.eulerAngles.y, 0);
+                transform.eulerAngles = new Vector3(288, transform.eulerAngles.y, 0);
             }
             else if (transform.eulerAngles.x >= 70 && transform.eulerAngles.x < 288)
             {
